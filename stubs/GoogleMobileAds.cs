@@ -1,0 +1,163 @@
+// Stand-in for Google Mobile Ads (AdMob), which cannot run here and has no server to ask: the
+// stand-in answers for the network. While FullScreenAd.HasAds is on a load is answered at once; while
+// it is off loads wait, and switching it on answers them. Show plays the ad through at once.
+using System;
+using System.Collections.Generic;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public AdRequest Build()
+            {
+                return new AdRequest();
+            }
+        }
+    }
+
+    public enum AdSize
+    {
+        Banner,
+        MediumRectangle
+    }
+
+    public enum AdPosition
+    {
+        Top,
+        Bottom
+    }
+
+    public class Reward : EventArgs
+    {
+        public string Type;
+        public double Amount;
+    }
+
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+    }
+
+    public class BannerView
+    {
+        readonly string name;
+
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position)
+        {
+            name = $"AdMob BannerView {adUnitId} ({adSize}, {position}) ";
+        }
+
+        public void LoadAd(AdRequest request)
+        {
+            Console.WriteLine(name + "loaded");
+        }
+
+        public void Show()
+        {
+            Console.WriteLine(name + "shown");
+        }
+
+        public void Hide()
+        {
+            Console.WriteLine(name + "hidden");
+        }
+    }
+
+    // The stand-in's own base for interstitials and rewarded videos.
+    public abstract class FullScreenAd
+    {
+        static bool hasAds = true;
+        static readonly HashSet<FullScreenAd> waiting = new HashSet<FullScreenAd>();
+        protected string id;
+        bool loaded;
+
+        public event EventHandler<EventArgs> OnAdLoaded, OnAdClosed;
+
+        public static bool HasAds
+        {
+            get { return hasAds; }
+            set
+            {
+                hasAds = value;
+                var answered = new List<FullScreenAd>(waiting);
+                waiting.Clear();
+                answered.ForEach(ad => ad.Load());
+            }
+        }
+
+        protected void Load()
+        {
+            loaded = false;
+            if (!hasAds)
+            {
+                waiting.Add(this);
+                return;
+            }
+            loaded = true;
+            Print("loaded");
+            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool IsLoaded()
+        {
+            return loaded;
+        }
+
+        public void Show()
+        {
+            loaded = false;
+            Print("shown");
+            Play();
+            Print("closed");
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected virtual void Play()
+        {
+        }
+
+        protected void Print(string what)
+        {
+            Console.WriteLine($"AdMob {GetType().Name} {id} {what}");
+        }
+    }
+
+    public class InterstitialAd : FullScreenAd
+    {
+        public InterstitialAd(string adUnitId)
+        {
+            id = adUnitId;
+        }
+
+        public void LoadAd(AdRequest request)
+        {
+            Load();
+        }
+    }
+
+    public class RewardBasedVideoAd : FullScreenAd
+    {
+        public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
+
+        // Loads wait instead of failing, so OnAdFailedToLoad never fires.
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdOpening, OnAdStarted;
+        public event EventHandler<Reward> OnAdRewarded;
+
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            id = adUnitId;
+            Load();
+        }
+
+        protected override void Play()
+        {
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            Print("started");
+            OnAdStarted?.Invoke(this, EventArgs.Empty);
+            Print("rewarded");
+            OnAdRewarded?.Invoke(this, new Reward { Type = "respawn", Amount = 1 });
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+using Xunit;
+
+// One AdsManager lives through all tests, as in the game, so they share one class and run in turn.
+public class AdsManagerTests
+{
+    readonly StringWriter log = new StringWriter();
+    readonly GameObject panel = new GameObject();
+    readonly manager game;
+    readonly BikeControl bike;
+    readonly AdsManager ads;
+
+    public AdsManagerTests()
+    {
+        FullScreenAd.HasAds = true;
+        Advertisement.HasAds = true;
+        Advertisement.Result = ShowResult.Finished;
+        game = new GameObject().AddComponent<manager>();
+        game.panel = panel;
+        game.message = new GameObject().AddComponent<Text>();
+        game.count_respawn = 3;
+        bike = new GameObject().AddComponent<BikeControl>();
+        bike.checkPoint = new GameObject().transform;
+        bike.checkPoint.rotation = new Quaternion { w = 1 };
+        bike.transform.position = new Vector3(25, 2, 0);
+        new GameObject().AddComponent<AdsManager>();
+        ads = AdsManager.Instance;
+        ads.InitUnityadd("1");
+        Console.SetOut(log);
+    }
+
+    string[] Lines()
+    {
+        return log.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
+    }
+
+    bool AtCheckPoint()
+    {
+        return bike.transform.position.Equals(bike.checkPoint.position) && bike.transform.rotation.Equals(bike.checkPoint.rotation);
+    }
+
+    [Fact]
+    public void LaterCopyDestroysItselfAndTheFirstStays()
+    {
+        var copy = new GameObject().AddComponent<AdsManager>();
+        Assert.True(copy == null);
+        Assert.True(copy.gameObject == null);
+        Assert.Same(ads, AdsManager.Instance);
+        Assert.False(ads == null);
+    }
+}

@@ -60,11 +60,19 @@ public class AdsManager : MonoBehaviour
 
     public void initAdmob_LargeBanner(string admobID)
     {
-        bannerViewLarge = new BannerView(admobID, AdSize.MediumRectangle, BannerAtLeft ? AdPosition.Bottom : AdPosition.Bottom);
+        bannerViewLarge = new BannerView(admobID, AdSize.MediumRectangle, BannerAtLeft ? AdPosition.BottomLeft : AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
         bannerViewLarge.LoadAd(request);
         // Loaded hidden, so it appears only when showBanner_Large is called.
         hideBanner_Large();
+    }
+
+    public void initAdmobSmartBanner(string admobID)
+    {
+        bannerView = new BannerView(admobID, AdSize.SmartBanner, AdPosition.Bottom);
+        AdRequest request = new AdRequest.Builder().Build();
+        bannerView.LoadAd(request);
+        hideSmartBanner();
     }
 
 

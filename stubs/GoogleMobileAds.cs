@@ -20,13 +20,15 @@ namespace GoogleMobileAds.Api
     public enum AdSize
     {
         Banner,
-        MediumRectangle
+        MediumRectangle,
+        SmartBanner
     }
 
     public enum AdPosition
     {
         Top,
-        Bottom
+        Bottom,
+        BottomLeft
     }
 
     public class Reward : EventArgs

@@ -53,4 +53,30 @@ public class AdsManagerTests
         Assert.Same(ads, AdsManager.Instance);
         Assert.False(ads == null);
     }
+
+    [Fact]
+    public void BannersLoadHiddenThenShowAndHide()
+    {
+        ads.initAdmobBanner("s");
+        ads.initAdmob_LargeBanner("l");
+        ads.initAdmobSmartBanner("b");
+        ads.showSmallBanner();
+        ads.hideSmallBanner();
+        ads.showBanner_Large();
+        ads.hideBanner_Large();
+        ads.showSmartBanner();
+        ads.hideSmartBanner();
+        ads.ShowBannerAtBottom();
+        ads.HideBanner();
+        AdsManager.BannerAtLeft = true;
+        ads.initAdmob_LargeBanner("left");
+        AdsManager.BannerAtLeft = false;
+        string small = "AdMob BannerView s (Banner, Top) ", large = "AdMob BannerView l (MediumRectangle, Bottom) ", smart = "AdMob BannerView b (SmartBanner, Bottom) ";
+        Assert.Equal(new[]
+        {
+            small + "loaded", small + "hidden", large + "loaded", large + "hidden", smart + "loaded", smart + "hidden",
+            small + "shown", small + "hidden", large + "shown", large + "hidden", smart + "shown", smart + "hidden", smart + "shown", small + "hidden",
+            "AdMob BannerView left (MediumRectangle, BottomLeft) loaded", "AdMob BannerView left (MediumRectangle, BottomLeft) hidden"
+        }, Lines());
+    }
 }

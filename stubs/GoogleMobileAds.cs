@@ -1,6 +1,6 @@
 // Stand-in for Google Mobile Ads (AdMob), which cannot run here and has no server to ask: the
 // stand-in answers for the network. While FullScreenAd.HasAds is on a load is answered at once; while
-// it is off loads wait, and switching it on answers them. Show plays the ad through at once.
+// it is off each load waits, and switching it on answers them. Show plays the ad through at once.
 using System;
 using System.Collections.Generic;
 
@@ -70,7 +70,7 @@ namespace GoogleMobileAds.Api
     public abstract class FullScreenAd
     {
         static bool hasAds = true;
-        static readonly HashSet<FullScreenAd> waiting = new HashSet<FullScreenAd>();
+        static readonly List<FullScreenAd> waiting = new List<FullScreenAd>();
         protected string id;
         bool loaded;
 
@@ -82,9 +82,9 @@ namespace GoogleMobileAds.Api
             set
             {
                 hasAds = value;
-                var answered = new List<FullScreenAd>(waiting);
+                var answered = waiting.ToArray();
                 waiting.Clear();
-                answered.ForEach(ad => ad.Load());
+                Array.ForEach(answered, ad => ad.Load());
             }
         }
 

@@ -39,6 +39,11 @@ public class AdsManagerTests
         return log.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
     }
 
+    string Events(string ad)
+    {
+        return string.Join(" ", Lines()).Replace(ad + " ", "");
+    }
+
     bool AtCheckPoint()
     {
         return bike.transform.position.Equals(bike.checkPoint.position) && bike.transform.rotation.Equals(bike.checkPoint.rotation);
@@ -78,5 +83,99 @@ public class AdsManagerTests
             small + "shown", small + "hidden", large + "shown", large + "hidden", smart + "shown", smart + "hidden", smart + "shown", small + "hidden",
             "AdMob BannerView left (MediumRectangle, BottomLeft) loaded", "AdMob BannerView left (MediumRectangle, BottomLeft) hidden"
         }, Lines());
+    }
+
+    [Fact]
+    public void InterstitialShowsWhenLoadedAndHideCancelsAPendingShow()
+    {
+        ads.initAdmobInterstitial("i");
+        FullScreenAd.HasAds = false;
+        ads.ShowInterstitail();
+        ads.ShowInterstitail();
+        FullScreenAd.HasAds = true;
+        FullScreenAd.HasAds = false;
+        ads.ShowInterstitail();
+        ads.ShowInterstitail();
+        ads.HideAdmobInterstitial();
+        FullScreenAd.HasAds = true;
+        Assert.Equal("loaded shown closed loaded shown closed loaded loaded shown closed loaded loaded", Events("AdMob InterstitialAd i"));
+    }
+
+    [Fact]
+    public void AdMobRewardPutsTheBikeBackAndTheCloseLoadsTheNext()
+    {
+        FullScreenAd.HasAds = false;
+        ads.RequestRewardBasedVideo("r");
+        ads.ShowRewardBasedVideo();
+        Assert.Equal("No video available", game.message.text);
+        FullScreenAd.HasAds = true;
+        ads.RequestRewardBasedVideo("r");
+        ads.ShowRewardBasedVideo();
+        Assert.True(AtCheckPoint());
+        Assert.False(panel.activeSelf);
+        Assert.Equal(0, game.count_respawn);
+        Assert.Equal("loaded loaded loaded shown started rewarded closed loaded", Events("AdMob RewardBasedVideoAd r"));
+    }
+
+    [Fact]
+    public void UnityAdsInitialiseOnceAndShowOnlyWhenReady()
+    {
+        ads.InitUnityadd("2");
+        ads.ShowUnityADS();
+        ads.showUnity();
+        Advertisement.HasAds = false;
+        ads.ShowUnityADS();
+        ads.showUnity();
+        Assert.Equal("default shown: Finished default shown: Finished", Events("Unity Ads"));
+    }
+
+    [Fact]
+    public void UnityRewardMovesTheBikeOnlyWhenFinishedAtThreeRespawns()
+    {
+        Advertisement.Result = ShowResult.Skipped;
+        ads.ShowRewardedUnityADS();
+        Advertisement.HasAds = false;
+        ads.ShowRewardedUnityADS();
+        Assert.True(panel.activeSelf);
+        Assert.Equal(3, game.count_respawn);
+        Assert.Equal("rewardedVideo shown: Skipped Skipped No award given. Result was :: Skipped UnityAD Failed to Fetch", Events("Unity Ads"));
+        Advertisement.HasAds = true;
+        Advertisement.Result = ShowResult.Finished;
+        game.count_respawn = 2;
+        ads.ShowRewardedUnityADS();
+        Assert.False(AtCheckPoint());
+        Assert.False(panel.activeSelf);
+        Assert.Equal(0, game.count_respawn);
+        game.count_respawn = 3;
+        ads.ShowRewardedUnityADS();
+        Assert.True(AtCheckPoint());
+    }
+
+    [Fact]
+    public void RewardedVideoPrefersUnityThenAdMob()
+    {
+        ads.RequestRewardBasedVideo("r");
+        ads.ShowRewardedVideo();
+        Advertisement.HasAds = false;
+        ads.ShowRewardedVideo();
+        Assert.Equal("loaded Unity Ads rewardedVideo shown: Finished Finished shown started rewarded closed loaded", Events("AdMob RewardBasedVideoAd r"));
+    }
+
+    [Fact]
+    public void FallbackChains()
+    {
+        ads.initAdmobInterstitial("i");
+        ads.showUnityAdmob();
+        ads.showUnityHeyzapAdmob();
+        ads.showHeyzapUnityAdmob();
+        Advertisement.HasAds = false;
+        ads.showUnityAdmob();
+        FullScreenAd.HasAds = false;
+        ads.showUnityHeyzapAdmob();
+        ads.showHeyzapUnityAdmob();
+        Advertisement.HasAds = true;
+        ads.showHeyzapUnityAdmob();
+        FullScreenAd.HasAds = true;
+        Assert.Equal("loaded Unity Ads default shown: Finished Unity Ads video shown: Finished shown closed loaded shown closed loaded shown closed Unity Ads video shown: Finished loaded", Events("AdMob InterstitialAd i"));
     }
 }

@@ -310,7 +310,7 @@ public class AdsManager : MonoBehaviour
     //Rewarded adds
     public void ShowRewardedUnityADS()
     {
-            if (Advertisement.IsReady())
+            if (Advertisement.IsReady("rewardedVideo"))
             {
                 var options = new ShowOptions
                 {
@@ -366,7 +366,6 @@ public class AdsManager : MonoBehaviour
     {
         // Runs on every close, rewarded or not. It queues the next video with the stored ID.
         RequestRewardBasedVideo(rewardedVideoID);
-        BikeControl.intance.resetCar_at_CheckPoint();
     }
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)

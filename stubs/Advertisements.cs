@@ -1,6 +1,6 @@
 // Stand-in for Unity Ads, which cannot run here and has no server to ask: the stand-in answers for
-// the network. A placement is ready once initialised while HasAds is on; Show plays the video through
-// at once and hands its callback Result.
+// the network. A placement is ready once initialised while HasAds is on, unless NotReady names it;
+// Show plays the video through at once and hands its callback Result.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -21,6 +21,7 @@ namespace UnityEngine.Advertisements
     {
         public static bool HasAds = true;
         public static ShowResult Result = ShowResult.Finished;
+        public static string NotReady;
 
         public static bool isInitialized { get; private set; }
 
@@ -30,9 +31,9 @@ namespace UnityEngine.Advertisements
             Console.WriteLine("Unity Ads initialized for game " + gameId);
         }
 
-        public static bool IsReady(string placementId = null)
+        public static bool IsReady(string placementId = "default")
         {
-            return isInitialized && HasAds;
+            return isInitialized && HasAds && placementId != NotReady;
         }
 
         public static void Show(string placementId = "default", ShowOptions options = null)

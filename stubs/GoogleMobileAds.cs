@@ -1,6 +1,7 @@
 // Stand-in for Google Mobile Ads (AdMob), which cannot run here and has no server to ask: the
 // stand-in answers for the network. While FullScreenAd.HasAds is on a load is answered at once; while
-// it is off each load waits, and switching it on answers them. Show plays the ad through at once.
+// it is off each load waits, and switching it on answers them. Show plays the ad through at once; a
+// rewarded video stops before its reward while RewardBasedVideoAd.Finishes is off.
 using System;
 using System.Collections.Generic;
 
@@ -141,6 +142,7 @@ namespace GoogleMobileAds.Api
     public class RewardBasedVideoAd : FullScreenAd
     {
         public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
+        public static bool Finishes = true;
 
         // Loads wait instead of failing, so OnAdFailedToLoad never fires.
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -158,6 +160,8 @@ namespace GoogleMobileAds.Api
             OnAdOpening?.Invoke(this, EventArgs.Empty);
             Print("started");
             OnAdStarted?.Invoke(this, EventArgs.Empty);
+            if (!Finishes)
+                return;
             Print("rewarded");
             OnAdRewarded?.Invoke(this, new Reward { Type = "respawn", Amount = 1 });
         }

@@ -20,6 +20,8 @@ public class AdsManagerTests
         FullScreenAd.HasAds = true;
         Advertisement.HasAds = true;
         Advertisement.Result = ShowResult.Finished;
+        Advertisement.NotReady = null;
+        RewardBasedVideoAd.Finishes = true;
         game = new GameObject().AddComponent<manager>();
         game.panel = panel;
         game.message = new GameObject().AddComponent<Text>();
@@ -109,12 +111,17 @@ public class AdsManagerTests
         ads.ShowRewardBasedVideo();
         Assert.Equal("No video available", game.message.text);
         FullScreenAd.HasAds = true;
+        RewardBasedVideoAd.Finishes = false;
+        ads.ShowRewardBasedVideo();
+        Assert.False(AtCheckPoint());
+        Assert.True(panel.activeSelf);
+        RewardBasedVideoAd.Finishes = true;
         ads.RequestRewardBasedVideo("r");
         ads.ShowRewardBasedVideo();
         Assert.True(AtCheckPoint());
         Assert.False(panel.activeSelf);
         Assert.Equal(0, game.count_respawn);
-        Assert.Equal("loaded loaded loaded shown started rewarded closed loaded", Events("AdMob RewardBasedVideoAd r"));
+        Assert.Equal("loaded loaded shown started closed loaded loaded shown started rewarded closed loaded", Events("AdMob RewardBasedVideoAd r"));
     }
 
     [Fact]
@@ -154,6 +161,7 @@ public class AdsManagerTests
     [Fact]
     public void RewardedVideoPrefersUnityThenAdMob()
     {
+        Advertisement.NotReady = "default";
         ads.RequestRewardBasedVideo("r");
         ads.ShowRewardedVideo();
         Advertisement.HasAds = false;

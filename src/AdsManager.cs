@@ -370,8 +370,6 @@ public class AdsManager : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
         BikeControl.intance.resetCar_at_CheckPoint();
         manager.instance.hide_panel();
         manager.instance.count_respawn = 0;

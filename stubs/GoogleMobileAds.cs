@@ -34,8 +34,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type;
-        public double Amount;
     }
 
     public class AdFailedToLoadEventArgs : EventArgs
@@ -163,7 +161,7 @@ namespace GoogleMobileAds.Api
             if (!Finishes)
                 return;
             Print("rewarded");
-            OnAdRewarded?.Invoke(this, new Reward { Type = "respawn", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
         }
     }
 }
